@@ -144,6 +144,19 @@ namespace UnityEngine
             return default(T);
         }
 
+        public T[] GetComponents<T>()
+        {
+            List<T> found = new List<T>();
+            foreach (Component component in components)
+            {
+                if (component is T match && !component.destroyed)
+                {
+                    found.Add(match);
+                }
+            }
+            return found.ToArray();
+        }
+
         internal void Attach(Component component, bool awaken)
         {
             component.gameObject = this;
