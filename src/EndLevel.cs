@@ -92,9 +92,8 @@ public class EndLevel : Singleton<EndLevel>
         // City reached: progress resets, "PhanTram" grows by 20, so five cities make 100.
         if (v > 1f)
         {
-            // city starts at 0 on each load and is not read back from "City", so the first arrival
-            // in a session always stores 1.
-            city++;
+            // Counts on from the saved "City".
+            city = PlayerPrefs.GetInt("City") + 1;
             PlayerPrefs.SetInt("City", city);
             PlayerPrefs.Save();
             PlayerPrefs.SetInt("Distance", 0);

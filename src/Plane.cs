@@ -253,7 +253,7 @@ public class Plane : Singleton<Plane> {
 	}
 	//Audio
 	public void ConfirmSound(){
-		switch(PlayerPrefs.GetInt("Play")){
+		switch(PlayerPrefs.GetInt("Plan")){
 			case 0:
 				audio.ChangedAudioPlan("CatCanh3May");
 				break;

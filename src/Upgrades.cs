@@ -46,6 +46,7 @@ public class Upgrades : Singleton<Upgrades> {
         ConfirmShowSprite();
         statePlane = PlayerPrefs.GetInt("Plan");
         game = Singleton<GameManager>.Instance;
+        Init();
     }
 
     private void Init() {
@@ -211,7 +212,7 @@ public class Upgrades : Singleton<Upgrades> {
 
     /// <summary>
     /// Deletes plane and upgrade keys only; Day and Money survive. Afterwards Plan and the Is flags
-    /// read as 0.
+    /// read as 0, and the shop and top speed are back at the first plane.
     /// </summary>
     public void ResetData() {
         PlayerPrefs.DeleteKey("Plan");
@@ -230,6 +231,9 @@ public class Upgrades : Singleton<Upgrades> {
         PlayerPrefs.DeleteKey("Is6");
         PlayerPrefs.DeleteKey("Is7");
         PlayerPrefs.DeleteKey("Is8");
+        statePlane = 0;
+        ConfirmShowSprite();
+        Init();
     }
 
 }
