@@ -56,7 +56,16 @@ public abstract class SceneTest
     }
 
     /// <summary>
-    /// A flight from the runway that lands at once, then the count and the summary.
+    /// The clip that the audio source on that object plays, or null.
+    /// </summary>
+    protected static string Playing(GameObject source)
+    {
+        AudioClip clip = source.GetComponent<AudioSource>().playing;
+        return clip == null ? null : clip.name;
+    }
+
+    /// <summary>
+    /// A flight that lands on the runway, then the count; the summary follows.
     /// </summary>
     protected void FlyAndLand()
     {
