@@ -207,13 +207,14 @@ public static class Host
     {
         foreach (GameObject root in Engine.Roots())
         {
+            GameObject found = name.Length == 0 ? null : FindActive(root, name);
             if (name.Length == 0 && root.activeSelf)
             {
                 Print(root, 0);
             }
-            else if (name.Length > 0 && FindActive(root, name) != null)
+            else if (found != null)
             {
-                Print(FindActive(root, name), 0);
+                Print(found, 0);
                 return;
             }
         }

@@ -33,7 +33,7 @@ public static class Scene
         GameObject top = Child("PanelTop", null, true);
         GameObject upgradesPanel = Child("PanelUpgrades", null, true);
 
-        Sprite[] planes = Sprites("Plane0", "Plane1", "Plane2", "Plane3", "Plane4");
+        Sprite[] planes = Named<Sprite>("Plane0", "Plane1", "Plane2", "Plane3", "Plane4");
         GameObject managers = BuildManagers(menu, play, writeName, endLevel, endLevel2, exit, intruction, top, upgradesPanel);
         BuildPlane(managers, play, planes);
         BuildTopScore(top, writeName);
@@ -69,21 +69,21 @@ public static class Scene
         ui.panelTop = top;
         ui.panelUpgrades = upgradesPanel;
 
-        audio.volume = Sprites("SoundOn", "SoundOff");
+        audio.volume = Named<Sprite>("SoundOn", "SoundOff");
         audio.sound = Child("Sound", menu.transform, true);
         audio.sound.AddComponent<Image>();
         audio.sound1 = Child("Sound1", play.transform, true);
         audio.sound1.AddComponent<Image>();
-        audio._clipBackground = Clips("MenuMusic", "PlayMusic");
-        audio._clipPlan = Clips("CatCanh3May", "CatCanhBoing", "CatCanhGypsy", "HaCanh3May", "HaCanhBoing", "HaGypsy", "Maybayroi", "HaCanhThanhCong");
-        audio._clipLevelUp = Clips("LevelUp")[0];
-        audio._clipMuaDo = Clips("MuaDo")[0];
-        audio._clipMenuButton = Clips("MenuButton")[0];
-        audio._clipTinhQuangDuong = Clips("TinhQuangDuong")[0];
-        audio._clipBonus = Clips("Coin", "Fuel");
-        audio._clipDangBay = Clips("DangBay")[0];
-        audio._clicpCanhBao = Clips("CanhBao")[0];
-        audio._clipMayBayRoi = Clips("MayBayRoi")[0];
+        audio._clipBackground = Named<AudioClip>("MenuMusic", "PlayMusic");
+        audio._clipPlan = Named<AudioClip>("CatCanh3May", "CatCanhBoing", "CatCanhGypsy", "HaCanh3May", "HaCanhBoing", "HaGypsy", "Maybayroi", "HaCanhThanhCong");
+        audio._clipLevelUp = Named<AudioClip>("LevelUp")[0];
+        audio._clipMuaDo = Named<AudioClip>("MuaDo")[0];
+        audio._clipMenuButton = Named<AudioClip>("MenuButton")[0];
+        audio._clipTinhQuangDuong = Named<AudioClip>("TinhQuangDuong")[0];
+        audio._clipBonus = Named<AudioClip>("Coin", "Fuel");
+        audio._clipDangBay = Named<AudioClip>("DangBay")[0];
+        audio._clicpCanhBao = Named<AudioClip>("CanhBao")[0];
+        audio._clipMayBayRoi = Named<AudioClip>("MayBayRoi")[0];
         audio.audioBackground = Source("AudioBackground", managers, null);
         audio.audioPlan = Source("AudioPlan", managers, null);
         audio.audioLevelUp = Source("AudioLevelUp", managers, null);
@@ -251,7 +251,7 @@ public static class Scene
         GameObject coin = new GameObject("Coin");
         Resources.Register("Prefabs/Coin", coin);
         coin.AddComponent<Coin>();
-        Child("Icon", coin.transform, true).AddComponent<Image>().sprite = Sprites("CoinIcon")[0];
+        Child("Icon", coin.transform, true).AddComponent<Image>().sprite = Named<Sprite>("CoinIcon")[0];
         Label("Text", coin.transform);
         foreach (string city in new string[] { "Phap", "Anh", "NewYork", "Au", "AiCap" })
         {
@@ -301,25 +301,17 @@ public static class Scene
         return source;
     }
 
-    private static Sprite[] Sprites(params string[] names)
+    /// <summary>
+    /// Named blank placeholders (sprites, clips).
+    /// </summary>
+    private static T[] Named<T>(params string[] names) where T : Object, new()
     {
-        Sprite[] sprites = new Sprite[names.Length];
+        T[] assets = new T[names.Length];
         for (int i = 0; i < names.Length; i++)
         {
-            sprites[i] = new Sprite();
-            sprites[i].name = names[i];
+            assets[i] = new T();
+            assets[i].name = names[i];
         }
-        return sprites;
-    }
-
-    private static AudioClip[] Clips(params string[] names)
-    {
-        AudioClip[] clips = new AudioClip[names.Length];
-        for (int i = 0; i < names.Length; i++)
-        {
-            clips[i] = new AudioClip();
-            clips[i].name = names[i];
-        }
-        return clips;
+        return assets;
     }
 }
