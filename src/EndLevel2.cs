@@ -40,11 +40,11 @@ public class EndLevel2 : Singleton<EndLevel2>
         txtAltitude.text = string.Empty + Math.Round((double)(PlayerPrefs.GetFloat("DoCao") * 10f));
         txtDuration.text = string.Concat(time.Hours, ":", time.Minutes, ":", Math.Round((double)(float.Parse(string.Empty + time.Seconds))));
         txtMaxSpeed.text = string.Empty + Math.Round((double)PlayerPrefs.GetFloat("Speed")) * 10;
-        // The distance money label shows dis, but the payout uses dis * 3.
-        txtMDistance.text = Math.Round((double)(float.Parse(string.Empty + dis)), 2) + "$";
-        txtMAltitude.text = Math.Round((double)PlayerPrefs.GetFloat("DoCao"), 2) * 2 + "$";
+        // Each money label shows the amount that the payout below adds for it.
+        txtMDistance.text = Math.Round((double)(float.Parse(string.Empty + dis)), 2) * 3 + "$";
+        txtMAltitude.text = Math.Round((double)PlayerPrefs.GetFloat("DoCao")) * 2 + "$";
         txtMDuration.text = (time.Hours + time.Minutes + Math.Round((double)(float.Parse(string.Empty + time.Seconds)))) * 2 + "$";
-        txtMMaxSpeed.text = Math.Round((double)(PlayerPrefs.GetFloat("Speed") * 4f), 2) + "$";
+        txtMMaxSpeed.text = Math.Round((double)PlayerPrefs.GetFloat("Speed")) * 4 + "$";
         // Payout is 3 * dis + 2 * altitude + 2 * (h + m + s) + 4 * speed. With 100, 5, 0:1:30, 20
         // that is 300 + 10 + 62 + 80 = 452.
         int a = dis * 3 + int.Parse(string.Empty + Mathf.Round(PlayerPrefs.GetFloat("DoCao"))) * 2 + int.Parse(string.Empty + (time.Hours + time.Minutes + Math.Round((double)(float.Parse(string.Empty + time.Seconds)))) * 2.0) + int.Parse(string.Empty + Math.Round((double)PlayerPrefs.GetFloat("Speed")) * 4.0);

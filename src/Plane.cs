@@ -284,10 +284,10 @@ public class Plane : Singleton<Plane> {
 			gameObject.GetComponent<ChangedSpritePlan>().ChangedEndAnimation();
 			CancelInvoke();
 			if(PlayerPrefs.GetInt("Plan")==3){
-				audio.ChangedAudioPlan("HaGypsy");
+				audio.ChangedAudioPlan("HaCanhBoing");
 			}
 			if(PlayerPrefs.GetInt("Plan")==4){
-				audio.ChangedAudioPlan("HaCanhBoing");
+				audio.ChangedAudioPlan("HaGypsy");
 			}
 
 		}

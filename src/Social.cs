@@ -64,6 +64,7 @@ public class Social : Singleton<Social> {
 		snap.Apply();//apply de luu lại
 		//Sharing the image
 		ShareForMyFiends("giúp tôi với",snap);
+		Destroy(snap);
 	}
 	void ShareForMyFiends(string message,Texture2D image){
 		//lay ra 1 mang byte

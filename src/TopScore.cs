@@ -28,7 +28,7 @@ public class TopScore : Singleton<TopScore> {
             myDay[i] = PlayerPrefs.GetInt("MyDay" + i + string.Empty);
         }
         // Swaps put larger distances first, and name and day move with each distance.
-        for (int i=0;i<5;i++)
+        for (int i=0;i<6;i++)
         {
             for (  int j=0;j<6;j++)
             {
@@ -120,9 +120,15 @@ public class TopScore : Singleton<TopScore> {
     {
         if (fieldName.text!=string.Empty)
         {
-            // Up to five names can be added. Each new name takes slot count with distance and day
-            // 0, and count then points past it.
-            if (count<5)
+            // Each new name takes slot count with distance and day 0, and count then points past
+            // it. Once five are stored, the list is sorted first and the new name takes the hidden
+            // sixth slot, so the lowest result drops out.
+            if (count>=5)
+            {
+                SapXepMang();
+                count = 5;
+            }
+            if (count<6)
             {
                 dialog.text = string.Empty;
                 PlayerPrefs.SetString("MyName" + count + string.Empty,fieldName.text);

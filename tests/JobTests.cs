@@ -43,6 +43,26 @@ public class JobTests : SceneTest
     }
 
     [Fact]
+    public void ASixthNameTakesTheHiddenSlotAndItsResultRanksAmongTheFive()
+    {
+        Launch("PhanTram", 100, "Day", 9, "Count", 5, "MyName0", "A", "MyDistance0", 100, "MyDay0", 9, "MyName1", "B", "MyDistance1", 100, "MyDay1", 12, "MyName2", "C", "MyDistance2", 100, "MyDay2", 7, "MyName3", "D", "MyDistance3", 100, "MyDay3", 15, "MyName4", "E", "MyDistance4", 100, "MyDay4", 8);
+        TopScore top = Singleton<TopScore>.Instance;
+        Run("UIController.BtPlay", "type Fay", "TopScore.GetDataFieldName", "wait 0.05");
+        Assert.False(top.panelWriteName.activeSelf);
+        Assert.Equal("Fay", PlayerPrefs.GetString("MyName5"));
+        Assert.Equal("Fay", Singleton<Plane>.Instance.txtName.text);
+        Run("UIController.BtHightScore", "UIController.BackHightScore");
+        PlayerPrefs.SetInt("City", 4);
+        PlayerPrefs.SetInt("PhanTram", 80);
+        PlayerPrefs.SetInt("Distance", 295);
+        PlayerPrefs.SetInt("Day", 20);
+        FlyAndLand();
+        Run("EndLevel.OKDialog", "wait 0.3", "UIController.BtPlay", "type Gus", "TopScore.GetDataFieldName");
+        Assert.Equal(new[] { "Fay", "D", "B", "A", "E" }, new[] { top.arrayName[0].text, top.arrayName[1].text, top.arrayName[2].text, top.arrayName[3].text, top.arrayName[4].text });
+        Assert.Equal("Gus", PlayerPrefs.GetString("MyName5"));
+    }
+
+    [Fact]
     public void FlightTakesOffClimbsWithTheGaugesAndGlidesDownOutOfFuel()
     {
         Launch("Day", 1, "nhienlieu", 6f);
@@ -156,11 +176,17 @@ public class JobTests : SceneTest
         EndLevel2 summary = Singleton<EndLevel2>.Instance;
         Assert.True(Singleton<UIController>.Instance.panelEndLevel2.activeSelf);
         Assert.Equal("2", summary.txtDay.text);
-        int distance = int.Parse(summary.txtMDistance.text.TrimEnd('$'));
-        Assert.Equal(3 * distance + "", summary.txtDistance.text);
+        int distance = int.Parse(summary.txtDistance.text);
         string[] time = summary.txtDuration.text.Split(':');
-        int paid = 3 * distance + 2 * (int)Math.Round(PlayerPrefs.GetFloat("DoCao")) + 2 * (int.Parse(time[0]) + int.Parse(time[1]) + int.Parse(time[2])) + 4 * (int)Math.Round(PlayerPrefs.GetFloat("Speed"));
+        int paid = distance + 2 * (int)Math.Round(PlayerPrefs.GetFloat("DoCao")) + 2 * (int.Parse(time[0]) + int.Parse(time[1]) + int.Parse(time[2])) + 4 * (int)Math.Round(PlayerPrefs.GetFloat("Speed"));
         Assert.Equal(paid + " $", summary.txtMoney.text);
+        Assert.Equal(distance + "$", summary.txtMDistance.text);
+        double items = 0;
+        foreach (Text label in new[] { summary.txtMDistance, summary.txtMAltitude, summary.txtMDuration, summary.txtMMaxSpeed })
+        {
+            items += double.Parse(label.text.TrimEnd('$'));
+        }
+        Assert.Equal(paid, items);
         Assert.Equal(95 + paid, PlayerPrefs.GetInt("Money"));
         Assert.Equal(new Color(0.12f, 0.6f, 0.18f), Singleton<Upgrades>.Instance.txtdongcoday.color);
         Assert.DoesNotContain("ShowFullNormal", output.ToString());
@@ -211,9 +237,11 @@ public class JobTests : SceneTest
         PlayerPrefs.SetString("MyName1", "Bea");
         PlayerPrefs.SetInt("MyDistance1", 100);
         PlayerPrefs.SetInt("MyDay1", 12);
+        PlayerPrefs.SetString("MyName5", "Cy");
+        PlayerPrefs.SetInt("MyDistance5", 60);
         Run("UIController.BtHightScore");
         TopScore top = Singleton<TopScore>.Instance;
-        Assert.Equal(new[] { "Bea", "Al" }, new[] { top.arrayName[0].text, top.arrayName[1].text });
+        Assert.Equal(new[] { "Bea", "Cy", "Al" }, new[] { top.arrayName[0].text, top.arrayName[1].text, top.arrayName[2].text });
         Assert.Equal("100 %", top.arrayDistance[0].text);
         Assert.Equal("12 Day", top.arrayDay[0].text);
         Assert.Equal("Start", top.GetComponent<Animator>().trigger);
