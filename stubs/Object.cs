@@ -185,8 +185,6 @@ namespace UnityEngine
             {
                 GameObject child = transform.GetChild(i).gameObject.Clone();
                 child.transform.Adopt(copy.transform);
-                child.transform.localPosition = transform.GetChild(i).localPosition;
-                child.transform.localRotation = transform.GetChild(i).localRotation;
             }
             return copy;
         }
