@@ -123,18 +123,14 @@ public class AudioManager : Singleton<AudioManager>
     public void ChangedAudioBackground(string nameBackground)
     {
         audioBackground.GetComponent<AudioSource>().Stop();
-        string text = nameBackground;
-        if (text != null)
+        if (nameBackground == "Menu")
         {
-            if (text == "Menu")
-            {
-                // PlayOneShot plays the clip once and does not loop it.
-                audioBackground.GetComponent<AudioSource>().PlayOneShot(_clipBackground[0]);
-            }
-            else if (text == "Play")
-            {
-                audioBackground.GetComponent<AudioSource>().PlayOneShot(_clipBackground[1]);
-            }
+            // PlayOneShot plays the clip once and does not loop it.
+            audioBackground.GetComponent<AudioSource>().PlayOneShot(_clipBackground[0]);
+        }
+        else if (nameBackground == "Play")
+        {
+            audioBackground.GetComponent<AudioSource>().PlayOneShot(_clipBackground[1]);
         }
     }
 
