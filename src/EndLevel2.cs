@@ -47,10 +47,10 @@ public class EndLevel2 : Singleton<EndLevel2>
         txtMMaxSpeed.text = Math.Round(PlayerPrefs.GetFloat("Speed")) * 4 + "$";
         // Payout is 3 * dis + 2 * altitude + 2 * (h + m + s) + 4 * speed. With 100, 5, 0:1:30, 20
         // that is 300 + 10 + 62 + 80 = 452.
-        int a = dis * 3 + int.Parse(string.Empty + Mathf.Round(PlayerPrefs.GetFloat("DoCao"))) * 2 + int.Parse(string.Empty + (time.Hours + time.Minutes + Math.Round(float.Parse(string.Empty + time.Seconds))) * 2.0) + int.Parse(string.Empty + Math.Round(PlayerPrefs.GetFloat("Speed")) * 4.0);
-        txtMoney.text = a + " $";
+        int earned = dis * 3 + int.Parse(string.Empty + Mathf.Round(PlayerPrefs.GetFloat("DoCao"))) * 2 + int.Parse(string.Empty + (time.Hours + time.Minutes + Math.Round(float.Parse(string.Empty + time.Seconds))) * 2.0) + int.Parse(string.Empty + Math.Round(PlayerPrefs.GetFloat("Speed")) * 4.0);
+        txtMoney.text = earned + " $";
         // Money is saved before the ad is shown.
-        Singleton<GameManager>.Instance.ChangedMoney(a);
+        Singleton<GameManager>.Instance.ChangedMoney(earned);
         Singleton<UIUpgrades>.Instance.ConfirmColorText("1");
         Singleton<Social>.Instance.ShowFullQuangCao();
     }

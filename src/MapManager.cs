@@ -44,37 +44,37 @@ public class MapManager : Singleton<MapManager>
                 {
                     // The prefab must be under Resources/Prefabs, or the cast gives null and the
                     // next line throws.
-                    GameObject gameObject = Object.Instantiate(Resources.Load("Prefabs/Phap")) as GameObject;
-                    gameObject.transform.position = pos;
-                    gameObject.transform.parent = Map.transform;
+                    GameObject cityMap = Object.Instantiate(Resources.Load("Prefabs/Phap")) as GameObject;
+                    cityMap.transform.position = pos;
+                    cityMap.transform.parent = Map.transform;
                     break;
                 }
             case 1:
                 {
-                    GameObject gameObject2 = Object.Instantiate(Resources.Load("Prefabs/Anh")) as GameObject;
-                    gameObject2.transform.position = pos;
-                    gameObject2.transform.parent = Map.transform;
+                    GameObject cityMap = Object.Instantiate(Resources.Load("Prefabs/Anh")) as GameObject;
+                    cityMap.transform.position = pos;
+                    cityMap.transform.parent = Map.transform;
                     break;
                 }
             case 2:
                 {
-                    GameObject gameObject3 = Object.Instantiate(Resources.Load("Prefabs/NewYork")) as GameObject;
-                    gameObject3.transform.position = pos;
-                    gameObject3.transform.parent = Map.transform;
+                    GameObject cityMap = Object.Instantiate(Resources.Load("Prefabs/NewYork")) as GameObject;
+                    cityMap.transform.position = pos;
+                    cityMap.transform.parent = Map.transform;
                     break;
                 }
             case 3:
                 {
-                    GameObject gameObject4 = Object.Instantiate(Resources.Load("Prefabs/Au")) as GameObject;
-                    gameObject4.transform.position = pos;
-                    gameObject4.transform.parent = Map.transform;
+                    GameObject cityMap = Object.Instantiate(Resources.Load("Prefabs/Au")) as GameObject;
+                    cityMap.transform.position = pos;
+                    cityMap.transform.parent = Map.transform;
                     break;
                 }
             case 4:
                 {
-                    GameObject gameObject5 = Object.Instantiate(Resources.Load("Prefabs/AiCap")) as GameObject;
-                    gameObject5.transform.position = pos;
-                    gameObject5.transform.parent = Map.transform;
+                    GameObject cityMap = Object.Instantiate(Resources.Load("Prefabs/AiCap")) as GameObject;
+                    cityMap.transform.position = pos;
+                    cityMap.transform.parent = Map.transform;
                     break;
                 }
         }

@@ -330,9 +330,9 @@ public class Plane : Singleton<Plane> {
 		CancelInvoke();
 		timeEnd=DateTime.Now;
 		string str=string.Empty+Mathf.Round(gameObject.transform.position.x);
-		int d=int.Parse(str);
+		int distance=int.Parse(str);
 		TimeSpan timeFly=timeEnd.Subtract(timeStart);
-		Singleton<EndLevel>.Instance.CheckDistance(d,timeFly);
+		Singleton<EndLevel>.Instance.CheckDistance(distance,timeFly);
 		audio.PlayTinhQuangDuong();
 
 	}
@@ -344,15 +344,15 @@ public class Plane : Singleton<Plane> {
 		}
 		if(other.name=="Bonus1"){
 			Destroy(other.gameObject);
-			GameObject text=Instantiate(Resources.Load("Prefabs/Coin")) as GameObject;
-			text.gameObject.transform.position=gameObject.transform.position;
+			GameObject coin=Instantiate(Resources.Load("Prefabs/Coin")) as GameObject;
+			coin.gameObject.transform.position=gameObject.transform.position;
 			audio.Bonus(0);
 			if(PlayerPrefs.HasKey("Bonus1")){
-				text.GetComponent<Coin>().SetStart(PlayerPrefs.GetInt("Bonus1"));
+				coin.GetComponent<Coin>().SetStart(PlayerPrefs.GetInt("Bonus1"));
 				game.ChangedMoney(PlayerPrefs.GetInt("Bonus1"));
 			}
 			else{
-				text.GetComponent<Coin>().SetStart(30);
+				coin.GetComponent<Coin>().SetStart(30);
 				game.ChangedMoney(30);
 			}
 
@@ -362,9 +362,9 @@ public class Plane : Singleton<Plane> {
 			// was not already empty, and used fuel never drops below 0 (15 becomes 0).
 			CancelInvoke();
 			Destroy(other.gameObject);
-			GameObject text2=Instantiate(Resources.Load("Prefabs/Coin")) as GameObject;
-			text2.gameObject.transform.position=gameObject.transform.position;
-			text2.GetComponent<Coin>().SetStart("Fuel: 20");
+			GameObject coin=Instantiate(Resources.Load("Prefabs/Coin")) as GameObject;
+			coin.gameObject.transform.position=gameObject.transform.position;
+			coin.GetComponent<Coin>().SetStart("Fuel: 20");
 			audio.Bonus(1);
 			if(fuel<=97){
 				if(fuel-20<0){

@@ -63,10 +63,10 @@ public class Social : Singleton<Social> {
 		snap.ReadPixels(new Rect(0,0,Screen.width,Screen.height),0,0);//tạo bức ảnh từ devices đc tạo ra trên
 		snap.Apply();//apply de luu lại
 		//Sharing the image
-		ShareForMyFiends("giúp tôi với",snap);
+		ShareForMyFriends("giúp tôi với",snap);
 		Destroy(snap);
 	}
-	void ShareForMyFiends(string message,Texture2D image){
+	void ShareForMyFriends(string message,Texture2D image){
 		//lay ra 1 mang byte
 		byte[] dataByte=image.EncodeToPNG();
 		// The PNG goes to the current Android activity as Base64 through its StartShareFace
