@@ -2,8 +2,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules that the jobs rest on: danger, fuel, the shop's refusals, the score table, the final
-/// city and the new-game branch.
+/// The rules that the features rest on: danger, fuel, the shop's refusals, the score table, the
+/// final city and the new-game branch.
 /// </summary>
 public class RuleTests : SceneTest
 {

@@ -5,9 +5,9 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// One short test for each job of the game, run from the player's commands.
+/// One short test for each feature of the game, run from the player's commands.
 /// </summary>
-public class JobTests : SceneTest
+public class FeatureTests : SceneTest
 {
     [Fact]
     public void LaunchShowsTheMenuWithMusicSignsInAndSchedulesTheRemindersOnce()

@@ -4,7 +4,7 @@ using Xunit;
 /// <summary>
 /// The take-off sound, the city counter and the plane state after a restart or a reset.
 /// </summary>
-public class SlipTests : SceneTest
+public class RestartTests : SceneTest
 {
     [Fact]
     public void TakeOffPlaysTheCurrentPlanesSound()
