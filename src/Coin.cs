@@ -9,20 +9,20 @@ public class Coin : MonoBehaviour
     public void SetStart(int money)
     {
         // The text goes on the second child, so the prefab needs at least two children.
-        base.gameObject.transform.GetChild(1).GetComponent<Text>().text = string.Empty + money;
+        gameObject.transform.GetChild(1).GetComponent<Text>().text = string.Empty + money;
         // The object destroys itself 5 seconds after it is set up.
-        Object.Destroy(base.gameObject, 5f);
+        Object.Destroy(gameObject, 5f);
     }
 
     public void SetStart(string fuel)
     {
-        base.gameObject.transform.GetChild(1).GetComponent<Text>().text = fuel;
-        Object.Destroy(base.gameObject, 5f);
+        gameObject.transform.GetChild(1).GetComponent<Text>().text = fuel;
+        Object.Destroy(gameObject, 5f);
     }
 
     private void Update()
     {
         // Rises at 2 units per second, independent of frame rate.
-        base.gameObject.transform.Translate(Vector3.up * 2f * Time.deltaTime);
+        gameObject.transform.Translate(Vector3.up * 2f * Time.deltaTime);
     }
 }

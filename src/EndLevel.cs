@@ -145,7 +145,7 @@ public class EndLevel : Singleton<EndLevel>
         yield return new WaitForSeconds(stime);
         Singleton<UIController>.Instance.ShowPanelEndLevel2();
         Singleton<EndLevel2>.Instance.UpdatePanel(tgdis, time);
-        base.gameObject.SetActive(false);
+        gameObject.SetActive(false);
     }
 
     /// <summary>

@@ -11,6 +11,6 @@ public class LevelUP : MonoBehaviour
 
     public void DisablePanelLevelUP()
     {
-        base.gameObject.SetActive(false);
+        gameObject.SetActive(false);
     }
 }

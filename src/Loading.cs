@@ -11,6 +11,6 @@ public class Loading : MonoBehaviour
 
     public void Destroy()
     {
-        Object.Destroy(base.gameObject);
+        Object.Destroy(gameObject);
     }
 }
